@@ -11,23 +11,21 @@ public class MobileNativeMessage
 
 public class MobileNativeRateUs
 {
-    readonly string title, message, rate, later, no;
+    readonly string popUp;
     string androidAppUrl;
 
     public event Action<MNDialogResult> OnComplete;
     public string appleId { get; private set; }
 
-    public MobileNativeRateUs(string title, string message, string rate, string later, string no)
-    {
-        (this.title, this.message, this.rate, this.later, this.no) = (title, message, rate, later, no);
-    }
+    public MobileNativeRateUs(string title, string message, string rate, string later, string no) =>
+        popUp = $"Pop-up: {title} {message} [RATED: {rate}] [REMIND: {later}] [DECLINED: {no}]";
 
     public void SetAndroidAppUrl(string url) => androidAppUrl = url;
     public void SetAppleId(string id) => appleId = id;
 
     public void Start()
     {
-        Console.WriteLine($"Pop-up: {title} {message} [RATED: {rate}] [REMIND: {later}] [DECLINED: {no}]");
+        Console.WriteLine(popUp);
         var result = Enum.TryParse(Console.ReadLine(), true, out MNDialogResult pressed) ? pressed : MNDialogResult.REMIND;
         if (result == MNDialogResult.RATED) Console.WriteLine("Store opened: " + androidAppUrl);
         OnComplete?.Invoke(result);

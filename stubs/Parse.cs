@@ -1,6 +1,5 @@
-// Stand-in for the Parse SDK (Parse) and the game's Parse server, which can't be had here: the server's config
-// parameters are a dictionary that the start and the tests fill; while none is set, a fetch fails as an unreachable
-// server's does.
+// Stand-in for the Parse SDK and the game's Parse server: the server's config parameters are set by hand; while none
+// is set, a fetch fails as an unreachable server's does.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -32,7 +32,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
         public bool activeSelf { get; private set; } = true;
 
         public GameObject(string name)
@@ -64,7 +64,13 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.time + time));
+        public void Invoke(string methodName, float time) => Engine.Step(this, Later(methodName, time));
+
+        IEnumerator Later(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Engine.Call(this, methodName);
+        }
 
         public static void print(object message) => Console.WriteLine(message);
     }
@@ -90,7 +96,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static KeyCode[] keys = new KeyCode[0];
+        internal static KeyCode[] keys = [];
         public static bool anyKeyDown => keys.Length > 0;
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
     }
@@ -104,13 +110,10 @@ namespace UnityEngine
 
     public struct Vector3
     {
-        public static Vector3 zero => default;
+        public static Vector3 zero;
     }
 
-    public class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header) { }
-    }
+    public class HeaderAttribute(string header) : Attribute { public readonly string header = header; }
 
     public static class Application
     {
@@ -134,7 +137,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static readonly Dictionary<string, int> ints = new();
         public static int GetInt(string key) => ints.TryGetValue(key, out var value) ? value : 0;
         public static void SetInt(string key, int value) => ints[key] = value;
     }
@@ -151,12 +154,11 @@ namespace UnityEngine
     /// <summary>The engine's player loop, which the start and the tests drive.</summary>
     public static class Engine
     {
-        internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly HashSet<Object> kept = new HashSet<Object>();
-        internal static readonly List<(MonoBehaviour target, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
-        static readonly MainThread mainThread = new MainThread();
-        internal static double time;
+        internal static readonly List<GameObject> objects = new();
+        internal static readonly HashSet<Object> kept = new();
+        static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new();
+        static readonly MainThread mainThread = new();
+        static double time;
 
         /// <summary>Called with each level's name as it loads, to build that scene's objects.</summary>
         public static Action<string> SceneLoaded;
@@ -174,36 +176,31 @@ namespace UnityEngine
                     if (Call(behaviour, "Start") is IEnumerator routine) Step(behaviour, routine);
                 }
                 foreach (var behaviour in Behaviours()) if (behaviour) Call(behaviour, "Update");
-                foreach (var invoke in invokes.Where(i => i.due <= time).ToList())
-                {
-                    invokes.Remove(invoke);
-                    if (invoke.target) Call(invoke.target, invoke.method);
-                }
                 foreach (var waiting in routines.Where(r => r.due <= time).ToList())
                 {
                     routines.Remove(waiting);
                     if (waiting.owner) Step(waiting.owner, waiting.routine);
                 }
             });
-            Input.keys = new KeyCode[0];
+            Input.keys = [];
             time += seconds;
             Time.timeSinceLevelLoad += seconds;
         }
 
         static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
-        static object Call(MonoBehaviour behaviour, string method) => behaviour.GetType()
+        internal static object Call(MonoBehaviour behaviour, string method) => behaviour.GetType()
             .GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
 
-        static void Step(MonoBehaviour owner, IEnumerator routine)
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext()) routines.Add((owner, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
         }
 
-        /// <summary>Runs a frame's scripts, then the task continuations they queued, on this thread, as the engine's main thread does.</summary>
+        /// <summary>Runs a frame's scripts, then the task continuations they queued, as the engine's main thread does.</summary>
         class MainThread : TaskScheduler
         {
-            readonly Queue<Task> queue = new Queue<Task>();
+            readonly Queue<Task> queue = new();
 
             public void Run(Action frame)
             {
