@@ -243,6 +243,21 @@ public void ShowUnityVideoReward()
     
     }
 
+    void OnDestroy()
+    {
+        AdMobAndroidManager.dismissingScreenEvent -= dismissingScreenEvent;
+        AdMobAndroidManager.failedToReceiveAdEvent -= failedToReceiveAdEvent;
+        AdMobAndroidManager.leavingApplicationEvent -= leavingApplicationEvent;
+        AdMobAndroidManager.presentingScreenEvent -= presentingScreenEvent;
+        AdMobAndroidManager.receivedAdEvent -= receivedAdEvent;
+
+        AdMobAndroidManager.interstitialDismissingScreenEvent -= interstitialDismissingScreenEvent;
+        AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= interstitialFailedToReceiveAdEvent;
+        AdMobAndroidManager.interstitialLeavingApplicationEvent -= interstitialLeavingApplicationEvent;
+        AdMobAndroidManager.interstitialPresentingScreenEvent -= interstitialPresentingScreenEvent;
+        AdMobAndroidManager.interstitialReceivedAdEvent -= interstitialReceivedAdEvent;
+    }
+
     void dismissingScreenEvent()
     {
         Debug.Log("dismissingScreenEvent");

@@ -16,7 +16,6 @@ public enum AdMobAdPlacement { BOTTOM_CENTER }
 
 public static class AdMobAndroid
 {
-    /// <summary>Whether the network has an ad to give.</summary>
     public static bool adsAvailable = true;
     static bool interstitialReady;
 

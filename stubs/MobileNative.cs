@@ -12,10 +12,9 @@ public class MobileNativeMessage
 public class MobileNativeRateUs
 {
     readonly string popUp;
-    string androidAppUrl;
+    string androidAppUrl, appleId;
 
     public event Action<MNDialogResult> OnComplete;
-    public string appleId { get; private set; }
 
     public MobileNativeRateUs(string title, string message, string rate, string later, string no) =>
         popUp = $"Pop-up: {title} {message} [RATED: {rate}] [REMIND: {later}] [DECLINED: {no}]";

@@ -6,7 +6,6 @@ namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        /// <summary>Whether the network has an ad to give.</summary>
         public static bool adsAvailable = true;
         static bool initialized;
 

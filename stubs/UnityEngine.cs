@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): a plain replacement with only what the game's scripts call, and
-// Engine, which plays the engine's player loop for the start and the tests. It prints what a player would see or hear.
+// Stand-in for the Unity engine (UnityEngine): a plain replacement with only what the game's scripts call; Engine
+// plays its player loop. It prints what a player would see or hear.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +26,7 @@ namespace UnityEngine
         {
             Engine.objects.Remove(gameObject);
             gameObject.destroyed = true;
+            gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(b => Engine.Call(b, "OnDestroy"));
             gameObject.components.ForEach(c => c.destroyed = true);
         }
     }
@@ -151,7 +152,7 @@ namespace UnityEngine
             Console.WriteLine($"Java {className}.{methodName}({string.Join(", ", args)})");
     }
 
-    /// <summary>The engine's player loop, which the start and the tests drive.</summary>
+    /// <summary>The engine's player loop.</summary>
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new();
@@ -160,7 +161,7 @@ namespace UnityEngine
         static readonly MainThread mainThread = new();
         static double time;
 
-        /// <summary>Called with each level's name as it loads, to build that scene's objects.</summary>
+        /// <summary>Builds each level's objects as it loads.</summary>
         public static Action<string> SceneLoaded;
         public static bool HasQuit { get; internal set; }
 
@@ -197,7 +198,7 @@ namespace UnityEngine
             if (routine.MoveNext()) routines.Add((owner, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
         }
 
-        /// <summary>Runs a frame's scripts, then the task continuations they queued, as the engine's main thread does.</summary>
+        /// <summary>The main thread: a frame's scripts, then the task continuations they queued.</summary>
         class MainThread : TaskScheduler
         {
             readonly Queue<Task> queue = new();
