@@ -5,7 +5,7 @@ public class TitleManager : MonoBehaviour {
     public string scnShop;
     public string scnGamePlay;
     public GameObject[] PlayerSelected;
-    private int selecCorrect;
+    private int selectedPlayer;
 
     [Header("Game Center")]
     public string leaderboardId;
@@ -19,8 +19,8 @@ public class TitleManager : MonoBehaviour {
     void Start () {
         // GetInt returns 0 when the key is absent, so the first character shows by default. The
         // stored index must stay inside PlayerSelected.
-        selecCorrect = PlayerPrefs.GetInt("SelectPlayer");
-        PlayerSelected[selecCorrect].SetActive(true);
+        selectedPlayer = PlayerPrefs.GetInt("SelectPlayer");
+        PlayerSelected[selectedPlayer].SetActive(true);
       
 
 
