@@ -209,17 +209,16 @@ public void ShowUnityVideoReward()
 						// Only a fully watched video pays out: e.g. 120 saved coins become 420.
 						// Skipped or failed views grant nothing.
 						if (result == ShowResult.Finished) {
-							MobileNativeMessage msg = new MobileNativeMessage("Congratulation you Get 300 coins", "Thanks for watching video");
-							int previous_coin=GameData.LoadCoin();
-							GameData.SaveCoin(300 + previous_coin);
+							new MobileNativeMessage("Congratulation you Get 300 coins", "Thanks for watching video");
+							GameData.SaveCoin(300 + GameData.LoadCoin());
 						} else {
-							MobileNativeMessage msg = new MobileNativeMessage("To Get Free coin", "Please watch video until completed");
+							new MobileNativeMessage("To Get Free coin", "Please watch video until completed");
 						}
 					};
 			Advertisement.Show("rewardedZone", options);
 		}else{
 			
-			MobileNativeMessage msg = new MobileNativeMessage("No Video Ad", "Please try to watch video Next time");
+			new MobileNativeMessage("No Video Ad", "Please try to watch video Next time");
 		}
 	}
 

@@ -63,11 +63,10 @@ public class TitleManager : MonoBehaviour {
             // Rated and declined both mark the version rated, so later presses go to the video.
             // Remind leaves it unset, so the prompt returns.
             UniRate.Instance.ratedThisVersion = true;
-                  int coin = GameData.LoadCoin();
                    // The reward adds to the saved balance, for example 1200 becomes 6200.
-                   GameData.SaveCoin(5000 + coin);
+                   GameData.SaveCoin(5000 + GameData.LoadCoin());
 
-                   MobileNativeMessage msg = new MobileNativeMessage("Congratulation you Get 5000 coins", "Thanks for rate our game");
+                   new MobileNativeMessage("Congratulation you Get 5000 coins", "Thanks for rate our game");
 
                   
             break;
